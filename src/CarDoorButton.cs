@@ -34,7 +34,14 @@ public class CarDoorButton : MonoBehaviour
         {
             currentCar = gm.currentCar;
         }
-        currentCar.GetComponent<EnterCar>().EnterExitCar(val);
+        if (currentCar.GetComponent<EnterRaft>())
+        {
+            currentCar.GetComponent<EnterRaft>().EnterExitRaft(val);
+        }
+        else
+        {
+            currentCar.GetComponent<EnterCar>().EnterExitCar(val);
+        }
     }
 
     public void PickCarLock()

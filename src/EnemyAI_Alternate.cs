@@ -691,7 +691,7 @@ public class EnemyAI_Alternate : MonoBehaviour
     {
         RW_CurrentPlayerSpecialAttack = _pwo;
 
-        if (_pwo.RW_SA_Type == PlayerWeaponObject.RW_SpecialAttack_Type.EnemyFreeze)        // ----- EnemyFreeze
+        if (_pwo.RW_SA_Type == PlayerWeaponObject.RW_SpecialAttack_Type.EnemyVacuum)        // ----- EnemyVacuum
         {
             if (isActive)
             {
@@ -754,7 +754,7 @@ public class EnemyAI_Alternate : MonoBehaviour
         // Any hit on a levelFailIfKilled NPC starts LevelFailed, even one that does not kill.
         if (levelFailIfKilled)
         {
-            gameManager.StartCoroutine("LevelFailed", 1f);
+            gameManager.StartCoroutine("LevelFailed", 1);
         }
 
         if (animator)
@@ -832,7 +832,7 @@ public class EnemyAI_Alternate : MonoBehaviour
                 }
 
                 // This plays custom animation when we call a function from RW_PlayerSpecialAttack
-                if (RW_CurrentPlayerSpecialAttack.RW_SA_Type == PlayerWeaponObject.RW_SpecialAttack_Type.EnemyFreeze)	// ------ EnemyFreeze
+                if (RW_CurrentPlayerSpecialAttack.RW_SA_Type == PlayerWeaponObject.RW_SpecialAttack_Type.EnemyVacuum)	// ------ EnemyVacuum
                 {
                     // Freeze death: the NPC is parented to the player and tweened to the weapon's
                     // spawn point while the hips shrink to zero. Disable is called after the 1.5

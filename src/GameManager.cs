@@ -371,6 +371,7 @@ public class GameManager : MonoBehaviour
 	}
 	public void DimDirectionalLight()
 	{
+		StartCoroutine( "DimDL" );
 	}
 	/// <summary>
 	/// Steps 0.05 every 0.05 s. From an intensity of 1 it reaches 0 in about 20 steps (about 1 s).

@@ -890,9 +890,10 @@ public class PlayerScript : MonoBehaviour
     /// </summary>
     public void InitializeWeaponsInventory()
     {
+        PWBM = PlayerWeaponButtonManager.PWBM_Instance;
         for (int i = 0; i < PlayerWeapons.Count; i++)
         {
-            if (PlayerWeapons[i].W_Type == PlayerWeaponObject.WeaponType.Fists)
+            if (PlayerWeapons[i].W_Type == PlayerWeaponObject.WeaponType.HandToHand)
             {
                 PWBM.WS_MR_IC.AddItemButton(PlayerWeapons[i].W_ID, PlayerWeapons[i].W_Icon, PlayerWeapons[i].W_Type,  PWBM.WS_ItemButtonPrefab,WS_InventoryItem.HandToHandType.HH_MeleeRanged, PlayerWeapons[i]);
                 PWBM.WS_T_IC.AddItemButton(PlayerWeapons[i].W_ID, PlayerWeapons[i].W_Icon, PlayerWeapons[i].W_Type,  PWBM.WS_ItemButtonPrefab, WS_InventoryItem.HandToHandType.HH_Throwable, PlayerWeapons[i]);
@@ -938,7 +939,7 @@ public class PlayerScript : MonoBehaviour
 
         // Fists use their own hand-to-hand button references. Other weapons use the shared
         // W_MRT_InventoryButton.
-        if (PlayerWeapons[CurrentEquippedWeapon].W_Type == PlayerWeaponObject.WeaponType.Fists)
+        if (PlayerWeapons[CurrentEquippedWeapon].W_Type == PlayerWeaponObject.WeaponType.HandToHand)
         {
             PWBM.SetSelectionUI(PlayerWeapons[CurrentEquippedWeapon].W_Type, PlayerWeapons[CurrentEquippedWeapon].W_HH_MR_InventoryButton.HH_Type, PlayerWeapons[CurrentEquippedWeapon].W_HH_MR_InventoryButton.gameObject.GetComponent<RectTransform>());
         }
@@ -947,7 +948,7 @@ public class PlayerScript : MonoBehaviour
             PWBM.SetSelectionUI(PlayerWeapons[CurrentEquippedWeapon].W_Type, PlayerWeapons[CurrentEquippedWeapon].W_MRT_InventoryButton.HH_Type, PlayerWeapons[CurrentEquippedWeapon].W_MRT_InventoryButton.gameObject.GetComponent<RectTransform>());
         }
 
-        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type == PlayerWeaponObject.WeaponType.Fists)
+        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type == PlayerWeaponObject.WeaponType.HandToHand)
         {
             PWBM.SetSelectionUI(PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type, PlayerWeapons[CurrentEquippedThrowableWeapon].W_HH_T_InventoryButton.HH_Type, PlayerWeapons[CurrentEquippedThrowableWeapon].W_HH_T_InventoryButton.gameObject.GetComponent<RectTransform>());
         }
@@ -959,7 +960,7 @@ public class PlayerScript : MonoBehaviour
 
     public void WS_SwitchInventoryWeapon(int _ID, PlayerWeaponObject.WeaponType _WType, WS_InventoryItem.HandToHandType _HHType)
     {
-        if (_WType == PlayerWeaponObject.WeaponType.Fists)
+        if (_WType == PlayerWeaponObject.WeaponType.HandToHand)
         {
             if (_HHType == WS_InventoryItem.HandToHandType.HH_MeleeRanged)
             {
@@ -1034,7 +1035,7 @@ public class PlayerScript : MonoBehaviour
     /// </summary>
     IEnumerator WS_Switch_Throwable(int _ID)
     {
-        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type != PlayerWeaponObject.WeaponType.Fists)
+        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type != PlayerWeaponObject.WeaponType.HandToHand)
         {
             //Deactivate Previous Every Time
             PlayerWeapons[CurrentEquippedThrowableWeapon].gameObject.SetActive(false);
@@ -1046,7 +1047,7 @@ public class PlayerScript : MonoBehaviour
         //Activate Current
         CurrentEquippedThrowableWeapon = _ID;
 
-        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type != PlayerWeaponObject.WeaponType.Fists)
+        if (PlayerWeapons[CurrentEquippedThrowableWeapon].W_Type != PlayerWeaponObject.WeaponType.HandToHand)
         {
             //Activate Current Weapon
             PlayerWeapons[CurrentEquippedThrowableWeapon].gameObject.SetActive(true);

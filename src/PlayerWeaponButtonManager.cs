@@ -354,7 +354,7 @@ public class PlayerWeaponButtonManager : MonoBehaviour
     /// the call came from a button press, it also toggles the matching panel, which closes it when
     /// it is the open one.
     /// </summary>
-    public void SetSelectionUI(PlayerWeaponObject.WeaponType _WType, WS_InventoryItem.HandToHandType _HHType, RectTransform _RTransform, bool wasButtonPressed)
+    public void SetSelectionUI(PlayerWeaponObject.WeaponType _WType, WS_InventoryItem.HandToHandType _HHType, RectTransform _RTransform, bool wasButtonPressed = false)
     {
         if (_WType == PlayerWeaponObject.WeaponType.HandToHand)
         {

@@ -451,6 +451,7 @@ public class PlayerWeaponObject : MonoBehaviour {
 
     //This function is called on the PlayerController for the Melee Weapon Swing SFx
     public void MeleeWeaponSwingSFx() {
+        W_AudioSource.PlayOneShot(W_SFx);
     }
 
     //This function throws the the weapon when using a throwable weapon.

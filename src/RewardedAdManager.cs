@@ -24,6 +24,7 @@ public class RewardedAdManager : MonoBehaviour
 	public void ShowRewardedAd(int type)
 	{
 		rewardType = (RewardType)type;
+		StartCoroutine( "GiveReward" );
 	}
 	/// <summary>
 	/// Only the money reward is handled. It pays 50 once per isAdAvailable flag and then resets

@@ -76,8 +76,8 @@ public class UIController : MonoBehaviour {
         if (ConsoliAds.Instance) {
             ConsoliAds.Instance.HideBanner();
         }
-        // The level starts frozen; the intro coroutine's WaitForSeconds also uses scaled time, so
-        // timeScale must be raised elsewhere before it proceeds past its first wait.
+        // The level starts frozen; the intro waits in realtime and lets time run again when it
+        // hands over to the tutorial or the cutscenes.
         Time.timeScale = 0;
         isSteering = true;
         StartCoroutine("StartingElvatra");
@@ -99,27 +99,28 @@ public class UIController : MonoBehaviour {
         if (!gm.GetComponent<CutSceneManager_New>().hasCutscene) {
             CutSceneUI_Holder.SetActive(false);
             levelTitle.GetComponent<EasyTween>().OpenCloseObjectAnimation();
-            yield return new WaitForSeconds(2.5f);
+            yield return new WaitForSecondsRealtime(2.5f);
             levelTitle.GetComponent<EasyTween>().OpenCloseObjectAnimation();
             levelTitle.GetComponent<AudioSource>().Play();
 
-            yield return new WaitForSeconds(2.5f);
+            yield return new WaitForSecondsRealtime(2.5f);
             FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
             // The player camera is only enabled on the no-cutscene path; the cutscene path leaves
             // camera setup to the cutscene manager.
             gm.player_Cam.GetComponent<Camera>().enabled = true;
+            Time.timeScale = 1;
 
             Tutorial_Intro_Panel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         } else {
             CutSceneUI_Holder.SetActive(true);
             levelTitle.GetComponent<EasyTween>().OpenCloseObjectAnimation();
-            yield return new WaitForSeconds(2.5f);
+            yield return new WaitForSecondsRealtime(2.5f);
             levelTitle.GetComponent<AudioSource>().Play();
             levelTitle.GetComponent<EasyTween>().OpenCloseObjectAnimation();
 
-            yield return new WaitForSeconds(2.5f);
+            yield return new WaitForSecondsRealtime(2.5f);
             FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
-
+            Time.timeScale = 1;
             gm.GetComponent<CutSceneManager_New>().StartCutScenes(0);
         }
     }

@@ -1,0 +1,22 @@
+using UnityEngine;
+using Invector.CharacterController;
+
+/// <summary>
+/// An NPC's gun: each shot hurts the player, as HitCheck does.
+/// </summary>
+public class WeaponScript : MonoBehaviour
+{
+    public bool hasWeapon = false;
+    public int damage;
+    public float fireInterval = 1f;
+
+    public void Shoot()
+    {
+        vTopDownController player = GameObject.FindGameObjectWithTag("Player").GetComponent<vTopDownController>();
+
+        if (player.currentHealth > 0)
+        {
+            player.CustomDamage(damage);
+        }
+    }
+}
