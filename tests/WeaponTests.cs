@@ -239,9 +239,11 @@ public class WeaponTests
         Assert.True(Play.Player.receiveLeftStickInput);
         Assert.Null(Play.PS.saz.currentTarget);
 
-        Face(new Vector3(4, 0, 9.2f));
+        Play.Level();
+        Face(new Vector3(0, 0, 9.2f));
         Play.Press("HH_SpecialAttack");
-        Assert.True(Play.Get<Animator>("Enemy_Swordsman").GetCurrentAnimatorStateInfo(0).IsName("GetCounterKnockOutAnim1"));
+        Assert.True(Play.Get<Animator>("Enemy_Brawler").GetCurrentAnimatorStateInfo(0).IsName("GetCounterKnockOutAnim1"));
+        Assert.False(Play.Player.receiveLeftStickInput);
         Play.Run(3.1f);
         Assert.True(Play.Player.receiveLeftStickInput);
     }

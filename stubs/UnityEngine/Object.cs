@@ -136,8 +136,8 @@ namespace UnityEngine
             return default;
         }
         public bool CompareTag(string t) => tag == t;
-        public void SendMessage(string methodName) { EngineHost.SendToObject(this, methodName, null, false); }
-        public void SendMessage(string methodName, object value) { EngineHost.SendToObject(this, methodName, value, true); }
+        public void SendMessage(string methodName) { EngineHost.SendToObject(this, methodName, null); }
+        public void SendMessage(string methodName, object value) { EngineHost.SendToObject(this, methodName, value); }
 
         public static GameObject Find(string name)
         {

@@ -152,13 +152,13 @@ namespace UnityEngine
         {
             if (a.isTrigger || b.isTrigger)
             {
-                EngineHost.SendToObject(a.gameObject, "OnTrigger" + what, b, true);
-                EngineHost.SendToObject(b.gameObject, "OnTrigger" + what, a, true);
+                EngineHost.SendToObject(a.gameObject, "OnTrigger" + what, b);
+                EngineHost.SendToObject(b.gameObject, "OnTrigger" + what, a);
             }
             else
             {
-                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, Hit(b, a), true);
-                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, Hit(a, b), true);
+                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, Hit(b, a));
+                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, Hit(a, b));
             }
         }
         static Collision Hit(Collider other, Collider self)

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -142,12 +141,12 @@ namespace UnityEngine
             frame++;
             realTime += FrameTime;
             time += Time.deltaTime;
+            foreach (MonoBehaviour b in Behaviours()) if (b.live && !b.started) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0)
             {
                 foreach (MonoBehaviour b in Behaviours()) if (b.live && b.started) Send(b, "FixedUpdate");
                 Physics.Step(Time.deltaTime);
             }
-            foreach (MonoBehaviour b in Behaviours()) if (b.live && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (MonoBehaviour b in Behaviours()) if (b.live && b.started) Send(b, "Update");
             foreach (Animator a in Components<Animator>()) a.Tick();
             RunCoroutines();
@@ -156,8 +155,8 @@ namespace UnityEngine
             foreach (Camera cam in Components<Camera>())
             {
                 if (!cam.enabled) continue;
-                SendToObject(cam.gameObject, "OnPreRender", null, false);
-                SendToObject(cam.gameObject, "OnPostRender", null, false);
+                SendToObject(cam.gameObject, "OnPreRender", null);
+                SendToObject(cam.gameObject, "OnPostRender", null);
             }
             foreach (Object o in toDestroy.ToArray()) if (o) DestroyNow(o);
             toDestroy.Clear();
@@ -204,7 +203,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); }
             catch (ArgumentException e) { LogException(e); }
         }
-        internal static void SendToObject(GameObject go, string name, object arg, bool hasArg)
+        internal static void SendToObject(GameObject go, string name, object arg)
         {
             foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour b && b.live) Send(b, name, arg);
         }
