@@ -57,9 +57,9 @@ public static class Program
                 EngineHost.RunFrames(1);
                 break;
             case "move":
-                // What walking there does: the physics contacts follow on the next step.
+                // What walking there does: the contacts follow on the next step, what they show starts on the one after.
                 Active(w[1]).First().transform.position = Active(w[2]).First().transform.position;
-                EngineHost.RunFrames(1);
+                EngineHost.RunFrames(2);
                 break;
             case "send":
                 // What an animation event or the inspector delivers.

@@ -10,15 +10,9 @@ public class MeleeWeapons : MonoBehaviour
     public List<HitCheck> AvailableMeleeWeapon;
     public HitCheck Current_Equipped_Weapon;
 
-    // Shows the first available weapon and makes the agent stop at its attack range. A pre-detected
-    // NPC calls this before InitializeWeapons has filled the list; Start calls it again after.
+    // Shows the first available weapon and makes the agent stop at its attack range
     public void EquipMeleeWeapon()
     {
-        if (AvailableMeleeWeapon.Count == 0)
-        {
-            return;
-        }
-
         Current_Equipped_Weapon = AvailableMeleeWeapon[0];
         Current_Equipped_Weapon.gameObject.SetActive(true);
         GetComponent<NavMeshAgent>().stoppingDistance = Current_Equipped_Weapon.Weapon_Attack_Range;

@@ -19,14 +19,9 @@ public class RangedWeapons : MonoBehaviour
         eai = GetComponent<EnemyAI_Alternate>();
     }
 
-    // Shows the first available gun (none yet when a pre-detected NPC calls it early in Start)
+    // Shows the first available gun
     public void EquipRangedWeapon()
     {
-        if (AvailableRangedWeapons.Count == 0)
-        {
-            return;
-        }
-
         currentWeapon = AvailableRangedWeapons[0];
         currentWeapon.gameObject.SetActive(true);
     }

@@ -12,7 +12,7 @@ public class WeaponScript : MonoBehaviour
 
     public void Shoot()
     {
-        vTopDownController player = GameObject.FindGameObjectWithTag("Player").GetComponent<vTopDownController>();
+        vTopDownController player = GameObject.Find("GameManager").GetComponent<GameManager>().player.GetComponent<vTopDownController>();
 
         if (player.currentHealth > 0)
         {

@@ -1,30 +1,10 @@
 // Replacement for the object tweens asset-store package: scales an object's local scale from `from` to `to`.
 using UnityEngine;
 
-public class TweenScale : MonoBehaviour
+public class TweenScale : Tweener
 {
-    public Vector3 from;
-    public Vector3 to;
-    public float duration = 1f;
-    public bool ignoreTimeScale;
-
-    float startTime;
-    float startUnscaledTime;
-
-    void OnEnable()
+    protected override void Apply(Vector3 value)
     {
-        startTime = Time.time;
-        startUnscaledTime = Time.unscaledTime;
-    }
-
-    void Update()
-    {
-        float elapsed = ignoreTimeScale ? Time.unscaledTime - startUnscaledTime : Time.time - startTime;
-        float t = Mathf.Clamp01(elapsed / duration);
-        transform.localScale = Vector3.Lerp(from, to, t);
-        if (t >= 1f)
-        {
-            enabled = false;
-        }
+        transform.localScale = value;
     }
 }
