@@ -58,12 +58,12 @@ public static class Program
                 break;
             case "move":
                 // What walking there does: the contacts follow on the next step, what they show starts on the one after.
-                Active(w[1]).First().transform.position = Active(w[2]).First().transform.position;
+                Find(w[1]).transform.position = Find(w[2]).transform.position;
                 EngineHost.RunFrames(2);
                 break;
             case "send":
                 // What an animation event or the inspector delivers.
-                GameObject target = Active(w[1]).First();
+                GameObject target = Find(w[1]);
                 if (w.Length > 3)
                 {
                     target.SendMessage(w[2], Value(w[3]));
@@ -86,6 +86,11 @@ public static class Program
     static GameObject[] Active(string name)
     {
         return EngineHost.SceneObjects.Where(g => g && g.activeInHierarchy && g.name == name).ToArray();
+    }
+
+    static GameObject Find(string name)
+    {
+        return Active(name).FirstOrDefault() ?? throw new Exception("No active object " + name);
     }
 
     static object Value(string s)

@@ -105,6 +105,7 @@ public class WeaponTests
         Play.Level();
         PlayerWeaponObject vacuum = Select(Vacuum);
         Assert.False(Play.Shown("RW_Reload"));
+        Assert.True(Play.GM.MainDirectionalLight.intensity < 1, "the weapon dims the light");
         Face(new Vector3(0, 0, 4));
         Play.Press("RW_Use");
         Play.Run(0.6f);

@@ -7,9 +7,16 @@ public class ConsoliAds : MonoBehaviour
     public static ConsoliAds Instance;
     public List<string> calls = new List<string>();
 
+    // The first one is kept across scene loads, as the ad service is.
     void Awake()
     {
+        if (Instance)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     public void ShowInterstitial(int placement)
