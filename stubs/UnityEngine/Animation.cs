@@ -98,16 +98,7 @@ namespace UnityEngine
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         public bool isPlaying { get; private set; }
-        // Host side: declares a clip.
-        public AnimationState AddState(string name, float length)
-        {
-            AnimationState s = new AnimationState { name = name, length = length };
-            states.Add(s);
-            return s;
-        }
         public bool Play() { isPlaying = true; return true; }
-        public bool Play(string animation) { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
         public IEnumerator GetEnumerator() => states.GetEnumerator();
     }
 }
