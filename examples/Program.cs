@@ -58,7 +58,8 @@ public static class Program
                 break;
             case "move":
                 // What walking there does: the contacts follow on the next step, what they show starts on the one after.
-                Find(w[1]).transform.position = Find(w[2]).transform.position;
+                // The rest of the line names the place, which may hold spaces.
+                Find(w[1]).transform.position = Find(string.Join(" ", w.Skip(2))).transform.position;
                 EngineHost.RunFrames(2);
                 break;
             case "send":

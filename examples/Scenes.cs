@@ -234,7 +234,11 @@ public static class Scenes
         uic.blockedAreaText = Obj("BlockedAreaText", canvas, false);
         Label("Text", uic.blockedAreaText);
         uic.CutSceneUI_Holder = Obj("CutSceneUI", canvas, false);
-        Btn("SkipCutscene", uic.CutSceneUI_Holder, gm.SkipCutScene);
+        if (level == 3)
+        {
+            // Skipping stops the animated cutscene only, so the button is laid out where that one plays.
+            Btn("SkipCutscene", uic.CutSceneUI_Holder, gm.SkipCutScene);
+        }
         uic.SummaryPointUI = Obj("SummaryPoint", canvas, false);
         uic.SummaryPointText = Label("SummaryText", uic.SummaryPointUI);
         uic.InventoryPanel = Obj("InventoryPanel", canvas);
@@ -368,6 +372,9 @@ public static class Scenes
         PlayerWeaponObject fists = Weapon("Fists", hand, PlayerWeaponObject.WeaponType.HandToHand, true);
         fists.HasSpecialAttack = true;
         fists.W_MeleeAttackID = 1;
+        fists.W_DamageAmount = 20;
+        fists.TargetTags = new List<string> { "Enemy", "NPC" };
+        Box<BoxCollider>(fists.gameObject, new Vector3(0.3f, 0.3f, 0.6f), true).center = new Vector3(0, 0, 0.3f);
         PlayerWeaponObject sword = Weapon("Sword", hand, PlayerWeaponObject.WeaponType.MeleeWeapon, false);
         sword.W_DamageAmount = 40;
         sword.W_MeleeAttackID = 2;
@@ -463,6 +470,7 @@ public static class Scenes
         EnemyAI_Alternate civilian = Enemy("Civilian", 8, 10, EnemyAI_Alternate.ATTACK_TYPE.HandToHand, blood);
         civilian.tag = "NPC";
         civilian.levelFailIfKilled = true;
+        civilian.Optimized_AI = EnemyAI_Alternate.OPTIMIZED_AI.NO;
         civilian.incrementEnemiesKilled = false;
         civilian.gameObject.AddComponent<RunCirclesNavMesh>().radius = 2f;
         civilian.EnemyVision.SetActive(false);
@@ -471,7 +479,8 @@ public static class Scenes
         brawler.alertPartnersAfter = EnemyAI_Alternate.AlertPartnersAfter.PlayerDetected;
         foreach (EnemyAI_Alternate e in new[] { brawler, swordsman, gunner })
         {
-            e.ThisKilled.AddListener(() => gm.AddCash(50));
+            // AddCash re-checks the objectives, so a kill pays in lock picks and the tree pays the cash.
+            e.ThisKilled.AddListener(() => gm.AddLockPick(1));
         }
 
         // Pedestrians walk the nodes that come into the player's view.
@@ -559,7 +568,7 @@ public static class Scenes
         wood.ResourceHealth = 80;
         wood.DamageAmount = 40;
         wood.HitAudio = Clip();
-        wood.OnCompletionEvents.AddListener(() => gm.AddLockPick(1));
+        wood.OnCompletionEvents.AddListener(() => gm.AddCash(50));
         Box<BoxCollider>(At(Obj("Van"), 50, 0, 50), new Vector3(2, 2, 4), false);
         Box<BoxCollider>(At(Obj("VanRemover"), 50, 0, 50), new Vector3(4, 4, 4), true).gameObject.AddComponent<DestroyObjectCollision>();
         GameObject env = Obj("Environment");

@@ -88,6 +88,8 @@ public class LevelTests
         Assert.True(Play.Shown("LevelCompletePanel"));
         Assert.Equal(0f, Play.Player.timeScale);
         Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
+        Play.Run(2);
+        Assert.True(Play.Shown("LevelCompletePanel"));
         Play.Press("NextLevel");
         Play.Run(2.1f);
         Assert.Equal(0, Application.loadedLevel);

@@ -191,7 +191,7 @@ public class WeaponTests
             Face(new Vector3(20, 0, -31));
         }
         Assert.Equal("Untagged", Play.Obj("Tree").tag);
-        Assert.Equal(1, Play.GM.lockpickCount);
+        Assert.Equal("550$", Play.Text("Cash"));
         Play.Run(5.1f);
         Assert.False(Play.Shown("Tree"));
     }
@@ -236,6 +236,9 @@ public class WeaponTests
         Assert.True(Play.Get<Animator>("Enemy_Brawler").GetCurrentAnimatorStateInfo(0).IsName("GetKnockOutAnim1"));
         Assert.Null(Play.Obj("Enemy_Brawler").GetComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>());
         Assert.False(Play.Player.receiveLeftStickInput);
+        Play.Send("Enemy_Brawler", "CallGetHitFromAnimator");
+        Assert.Equal(Play.Obj("Enemy_Brawler"), Play.PS.saz.currentTarget);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
         Play.Run(5.1f);
         Assert.True(Play.Player.receiveLeftStickInput);
         Assert.Null(Play.PS.saz.currentTarget);

@@ -86,7 +86,7 @@ public class WorldTests
         brawler.GetHit(100);
         Assert.True(brawler.isDead);
         Assert.Equal(1, Play.GM.enemiesDefeated);
-        Assert.Equal("550$", Play.Text("Cash"));
+        Assert.Equal("1", Play.Text("LockPicks"));
         Assert.Contains(EngineHost.SceneObjects, g => g && g.name == "AmmoDrop(Clone)");
         Assert.Equal("Untagged", brawler.tag);
         Play.Run(5.1f);
@@ -158,8 +158,6 @@ public class WorldTests
     public void CarLockIsPickedThenTheCarIsDrivenAndLeft()
     {
         Play.Level();
-        // Only an enemy that has seen the player stays awake out of view and can be run over.
-        Play.Enemy("Enemy_Brawler").PlayerDetected();
         Play.MoveTo("Player", "CarDoor");
         Assert.True(Play.Shown("LockPick") && Play.Shown("EnterCar"));
         Assert.False(Play.Get<Button>("EnterCar").interactable);
@@ -178,6 +176,8 @@ public class WorldTests
         Play.Press("ChangeDrive");
         Assert.True(Play.Shown("ButtonUI") && !Play.Shown("SteerUI"));
 
+        // An enemy put to sleep out of view is still run over.
+        Assert.False(Play.Enemy("Enemy_Brawler").enabled);
         Play.MoveTo("Car", "Enemy_Brawler");
         Assert.True(Play.Enemy("Enemy_Brawler").isDead);
         Play.MoveTo("Car", "CarStop");

@@ -1,4 +1,4 @@
-// Replacement for the touch joystick asset-store package: the on-screen joystick and its sticks.
+// Stand-in for the touch joystick asset-store package: the on-screen joystick and its sticks, a device input not rebuilt.
 using System;
 using UnityEngine;
 

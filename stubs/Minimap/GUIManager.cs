@@ -1,4 +1,4 @@
-// Replacement for the minimap asset-store package: the minimap's drawing.
+// Stand-in for the minimap asset-store package: the minimap's drawing, which is not rebuilt.
 using UnityEngine;
 
 public class GUIManager : MonoBehaviour

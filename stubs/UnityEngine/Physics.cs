@@ -144,7 +144,9 @@ namespace UnityEngine
             List<(Collider a, Collider b)> old = new List<(Collider a, Collider b)>(contacts);
             contacts.Clear();
             contacts.AddRange(current);
-            foreach ((Collider a, Collider c) in old) if (!now.Contains(Key(a, c))) Notify(a, c, "Exit");
+            // A collider that went away ends its contacts silently; live ones that moved apart get the exit.
+            HashSet<Collider> live = new HashSet<Collider>(cols);
+            foreach ((Collider a, Collider c) in old) if (!now.Contains(Key(a, c)) && live.Contains(a) && live.Contains(c)) Notify(a, c, "Exit");
             foreach ((Collider a, Collider c) in current) if (!was.Contains(Key(a, c))) Notify(a, c, "Enter");
         }
         static long Key(Collider a, Collider b) => ((long)Math.Min(a.id, b.id) << 32) | (uint)Math.Max(a.id, b.id);
@@ -152,13 +154,13 @@ namespace UnityEngine
         {
             if (a.isTrigger || b.isTrigger)
             {
-                EngineHost.SendToObject(a.gameObject, "OnTrigger" + what, b);
-                EngineHost.SendToObject(b.gameObject, "OnTrigger" + what, a);
+                EngineHost.SendToObject(a.gameObject, "OnTrigger" + what, b, true);
+                EngineHost.SendToObject(b.gameObject, "OnTrigger" + what, a, true);
             }
             else
             {
-                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, Hit(b, a));
-                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, Hit(a, b));
+                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, Hit(b, a), true);
+                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, Hit(a, b), true);
             }
         }
         static Collision Hit(Collider other, Collider self)

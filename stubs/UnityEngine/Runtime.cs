@@ -203,9 +203,11 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); }
             catch (ArgumentException e) { LogException(e); }
         }
-        internal static void SendToObject(GameObject go, string name, object arg)
+        // Contact messages reach the disabled behaviours of an active object too.
+        internal static void SendToObject(GameObject go, string name, object arg, bool contact = false)
         {
-            foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour b && b.live) Send(b, name, arg);
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour b && (b.live || contact && b.awoken && !b.dying && go.activeInHierarchy)) Send(b, name, arg);
         }
         internal static void LogException(Exception e)
         {
