@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A thrown explosive: after fuseTime it shows its effect and hurts the enemies in the player's
-/// sight list within radius. A smoke bomb only shows its effect.
+/// A thrown explosive: after fuseTime it hurts the enemies in the player's sight list within
+/// radius. A smoke bomb hurts none.
 /// </summary>
 public class GenericExplosion : MonoBehaviour
 {
@@ -11,7 +11,6 @@ public class GenericExplosion : MonoBehaviour
     public int damage;
     public float radius = 5f;
     public float fuseTime = 2f;
-    public GameObject explosionEffect;
 
     void Start()
     {
@@ -20,10 +19,6 @@ public class GenericExplosion : MonoBehaviour
 
     void Explode()
     {
-        if (explosionEffect)
-        {
-            Instantiate(explosionEffect, transform.position, Quaternion.identity);
-        }
         if (itemType != ItemType.SmokeBomb)
         {
             PlayerScript ps = GameObject.Find("GameManager").GetComponent<GameManager>().PS;

@@ -120,6 +120,7 @@ public class UIController : MonoBehaviour {
 
             yield return new WaitForSecondsRealtime(2.5f);
             FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+
             Time.timeScale = 1;
             gm.GetComponent<CutSceneManager_New>().StartCutScenes(0);
         }

@@ -6,6 +6,17 @@ using Xunit;
 
 public class LevelTests
 {
+    // What the fog is while a camera draws, seen after the camera's other scripts.
+    class FogWhileDrawing : MonoBehaviour
+    {
+        public bool fog = true;
+
+        void OnPreRender()
+        {
+            fog = RenderSettings.fog;
+        }
+    }
+
     static void KillAllEnemies()
     {
         foreach (string e in new[] { "Enemy_Brawler", "Enemy_Swordsman", "Enemy_Gunner" })
@@ -265,6 +276,14 @@ public class LevelTests
         Assert.Equal(Play.Get<AudioSourceManager>("BGMusic").BGMusicClip, music.clip);
         AudioSource noise = Play.Get<AudioSource>("BGNoise");
         Assert.Contains(noise.clip, Play.Get<AudioSourceManager>("BGNoise").BGRandomNoiseClips);
+        // The noise ends, a silence follows, then the next noise.
+        bool silence = false;
+        for (int i = 0; i < 1200 && !(silence && noise.isPlaying); i++)
+        {
+            silence |= !noise.isPlaying;
+            EngineHost.RunFrames(1);
+        }
+        Assert.True(silence && noise.isPlaying);
     }
 
     [Fact]
@@ -289,8 +308,9 @@ public class LevelTests
         Play.Level();
         Assert.False(Play.Get<Renderer>("Rock").enabled);
         Assert.DoesNotContain(EngineHost.SceneObjects, g => g && g.name == "Van");
-        RenderSettings.fog = false;
+        FogWhileDrawing seen = Play.Obj("PlayerCamera").AddComponent<FogWhileDrawing>();
         Play.Run(0.1f);
+        Assert.False(seen.fog);
         Assert.True(RenderSettings.fog);
         EngineHost.LoadScene(1);
         Play.Run(0.1f);

@@ -5,11 +5,9 @@ using UnityEngine.UI;
 public class vHUDController : MonoBehaviour
 {
     public Text healthText;
-    public float health;
 
     public void GetHealth(float value)
     {
-        health = value;
         if (healthText)
         {
             healthText.text = value.ToString();

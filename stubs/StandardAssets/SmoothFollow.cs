@@ -6,14 +6,12 @@ namespace UnityStandardAssets.Utility
     public class SmoothFollow : MonoBehaviour
     {
         public Transform target;
-        public float distance = 10f;
-        public float height = 5f;
 
         void LateUpdate()
         {
             if (target)
             {
-                transform.position = target.position - target.forward * distance + Vector3.up * height;
+                transform.position = target.position - target.forward * 10f + Vector3.up * 5f;
                 transform.LookAt(target);
             }
         }

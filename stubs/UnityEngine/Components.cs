@@ -12,8 +12,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake = true;
-        public float volume = 1, pitch = 1;
+        public bool loop, playOnAwake = true;
         bool playing;
         double end, oneShotEnd;
         public bool isPlaying => (playing && (loop || EngineHost.realTime < end)) || EngineHost.realTime < oneShotEnd;
@@ -31,23 +30,11 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour { }
 
-    public class Camera : Behaviour
-    {
-        public float fieldOfView = 60;
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera c in EngineHost.Components<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
-                return null;
-            }
-        }
-    }
+    public class Camera : Behaviour { }
 
     public class Light : Behaviour
     {
         public float intensity = 1;
-        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component
@@ -62,11 +49,9 @@ namespace UnityEngine
         public bool enabled = true;
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class Sprite : Object { }

@@ -13,7 +13,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => id;
         internal Object CloneShallow() { Object o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
 
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -26,7 +25,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { EngineHost.Destroy(o, 0); }
         public static void Destroy(Object o, float t) { EngineHost.Destroy(o, t); }
-        public static void DestroyImmediate(Object o) { if (o) EngineHost.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -38,19 +36,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => EngineHost.Clone(original, parent, worldPositionStays, null, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => EngineHost.Clone(original, null, false, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => EngineHost.Clone(original, parent, false, position, rotation);
-
-        public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> res = new List<T>();
-            foreach (GameObject go in EngineHost.SceneObjects)
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T g) res.Add(g);
-                foreach (Component c in go.components) if (c is T t) res.Add(t);
-            }
-            return res.ToArray();
-        }
     }
 
     public sealed class GameObject : Object
@@ -92,8 +77,6 @@ namespace UnityEngine
                 if (t == typeof(RectTransform) && !(transform is RectTransform)) UseRect();
                 return transform;
             }
-            foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type rt in r.types) if (GetComponent(rt) == null) AddComponent(rt);
             Component c = (Component)Activator.CreateInstance(t, true);
             Attach(c);
             EngineHost.FillSerialized(c, 0);
@@ -170,8 +153,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform parentT;
@@ -211,8 +192,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentT; set => SetParent(value); }
         public Transform root => parentT == null ? this : parentT.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -243,8 +222,7 @@ namespace UnityEngine
             return t;
         }
 
-        public void Translate(Vector3 t, Space relativeTo = Space.Self) { position += relativeTo == Space.Self ? rotation * t : t; }
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
+        public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
@@ -270,25 +248,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => EngineHost.StartCoroutine(this, methodName, null, false);
         public Coroutine StartCoroutine(string methodName, object value) => EngineHost.StartCoroutine(this, methodName, value, true);
         public void StopCoroutine(string methodName) { EngineHost.coroutines.ForEach(c => { if (c.owner == this && c.name == methodName) c.done = true; }); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { EngineHost.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
         public void Invoke(string methodName, float time) { EngineHost.invokes.Add(new EngineHost.Pending(this, methodName, EngineHost.time + time, null)); }
         public void CancelInvoke(string methodName) { EngineHost.invokes.ForEach(p => { if (p.owner == this && p.name == methodName) p.cancelled = true; }); }
-        public void CancelInvoke() { EngineHost.invokes.ForEach(p => { if (p.owner == this) p.cancelled = true; }); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        internal readonly Type[] types;
-        public RequireComponent(Type type) { types = new[] { type }; }
-        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
-    }
 }

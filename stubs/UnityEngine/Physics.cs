@@ -46,19 +46,12 @@ namespace UnityEngine
     }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-        FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-    }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
+        public Vector3 velocity;
         public bool isKinematic, useGravity = true;
         public float mass = 1, drag, angularDrag = 0.05f;
-        public RigidbodyConstraints constraints;
         Vector3 accel;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -69,14 +62,6 @@ namespace UnityEngine
             else velocity += force;
         }
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
-        public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = transform.position - position;
-            float dist = d.magnitude;
-            if (radius > 0 && dist > radius) return;
-            AddForce((d + Vector3.up * upwardsModifier).normalized * force * (radius > 0 ? 1 - dist / radius : 1), mode);
-        }
-        public void MovePosition(Vector3 position) { transform.position = position; }
 
         internal void Step(float dt)
         {
@@ -85,41 +70,25 @@ namespace UnityEngine
             velocity += accel * dt;
             accel = Vector3.zero;
             velocity *= Mathf.Clamp01(1 - drag * dt);
-            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
-            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
-            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
             transform.position += velocity * dt;
-            if (angularVelocity != Vector3.zero && (constraints & RigidbodyConstraints.FreezeRotation) == 0)
-            {
-                angularVelocity *= Mathf.Clamp01(1 - angularDrag * dt);
-                transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * Mathf.Rad2Deg * dt, angularVelocity) * transform.rotation;
-            }
         }
     }
 
     public class Collision
     {
         public Collider collider;
-        public Rigidbody rigidbody;
-        public Vector3 relativeVelocity;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         public const int DefaultRaycastLayers = ~4;
-        public const int AllLayers = -1;
         internal static readonly List<(Collider a, Collider b)> contacts = new List<(Collider a, Collider b)>();
 
         // One fixed step: bodies and agents move, then contacts begin and end.
@@ -159,14 +128,9 @@ namespace UnityEngine
             }
             else
             {
-                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, Hit(b, a), true);
-                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, Hit(a, b), true);
+                EngineHost.SendToObject(a.gameObject, "OnCollision" + what, new Collision { collider = b }, true);
+                EngineHost.SendToObject(b.gameObject, "OnCollision" + what, new Collision { collider = a }, true);
             }
-        }
-        static Collision Hit(Collider other, Collider self)
-        {
-            Rigidbody ro = other.attachedRigidbody, rs = self.attachedRigidbody;
-            return new Collision { collider = other, rigidbody = ro, relativeVelocity = (ro ? ro.velocity : Vector3.zero) - (rs ? rs.velocity : Vector3.zero) };
         }
 
         // The nearest collider bounds the ray meets; colliders holding the origin are not hit.
@@ -182,7 +146,7 @@ namespace UnityEngine
                 Bounds b = c.bounds;
                 if (b.Contains(origin) || !Slab(origin, d, b, out float t) || t > maxDistance) continue;
                 maxDistance = t;
-                hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+                hitInfo = new RaycastHit { collider = c };
                 found = true;
             }
             return found;
@@ -206,13 +170,6 @@ namespace UnityEngine
             }
             return true;
         }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-        {
-            List<Collider> res = new List<Collider>();
-            foreach (Collider c in EngineHost.Components<Collider>())
-                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius) res.Add(c);
-            return res.ToArray();
-        }
     }
 }
 
@@ -221,8 +178,7 @@ namespace UnityEngine.AI
     // Moves straight towards its destination, stopping at stoppingDistance, facing the way it goes.
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance;
-        public bool isStopped;
+        public float speed = 3.5f, stoppingDistance;
         public Vector3 velocity;
         Vector3 target;
         bool hasTarget;
@@ -234,7 +190,7 @@ namespace UnityEngine.AI
         internal void Step(float dt)
         {
             velocity = Vector3.zero;
-            if (isStopped || !hasTarget) return;
+            if (!hasTarget) return;
             Vector3 d = target - transform.position;
             float dist = d.magnitude;
             if (dist <= stoppingDistance || dist < 1e-4f) return;

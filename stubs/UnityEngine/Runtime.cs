@@ -10,12 +10,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float fixedDeltaTime = EngineHost.FrameTime;
         public static float deltaTime => EngineHost.FrameTime * timeScale;
-        public static float unscaledDeltaTime => EngineHost.FrameTime;
         public static float time => (float)EngineHost.time;
         public static float unscaledTime => (float)EngineHost.realTime;
-        public static float realtimeSinceStartup => (float)EngineHost.realTime;
     }
 
     public class YieldInstruction { }
@@ -162,10 +159,9 @@ namespace UnityEngine
             toDestroy.Clear();
             if (pendingLoad != null)
             {
-                AsyncOperation op = pendingLoad;
+                int index = pendingLoad.buildIndex;
                 pendingLoad = null;
-                LoadScene(op.buildIndex);
-                op.isDone = true;
+                LoadScene(index);
             }
         }
 
@@ -499,7 +495,7 @@ namespace UnityEngine
                 foreach (DictionaryEntry e in dict) n[e.Key] = CopyValue(e.Value, map, depth + 1);
                 return n;
             }
-            if (!IsSerializableClass(t) && !(v is Events.UnityEventBase)) return v;
+            if (!IsSerializableClass(t) && !(v is Events.UnityEvent)) return v;
             object c = RuntimeHelpers.GetUninitializedObject(t);
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
