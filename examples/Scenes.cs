@@ -234,9 +234,9 @@ public static class Scenes
         uic.blockedAreaText = Obj("BlockedAreaText", canvas, false);
         Label("Text", uic.blockedAreaText);
         uic.CutSceneUI_Holder = Obj("CutSceneUI", canvas, false);
-        if (level == 3)
+        if (level == 2 || level == 3)
         {
-            // Skipping stops the animated cutscene only, so the button is laid out where that one plays.
+            // The skip button is laid out where cutscenes play.
             Btn("SkipCutscene", uic.CutSceneUI_Holder, gm.SkipCutScene);
         }
         uic.SummaryPointUI = Obj("SummaryPoint", canvas, false);

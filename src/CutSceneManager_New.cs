@@ -25,7 +25,8 @@ public class CutSceneManager_New : MonoBehaviour
 		uicontroller = GameObject.Find("UIController").GetComponent<UIController>();
 	}
 	/// <summary>
-	/// Coroutines are started by name so SkipCS can stop PlayCutScene2 with the matching string.
+	/// Coroutines are started by name so SkipCS can stop PlayCutScene2 and PlayCutScene with the
+	/// matching strings.
 	/// </summary>
 	public void StartCutScenes( int cutSceneNo )
 	{
@@ -79,12 +80,17 @@ public class CutSceneManager_New : MonoBehaviour
 	}
 	IEnumerator SkipCS()
 	{
-		// Only stops the coroutine started by the string "PlayCutScene2". The name must match the
-		// StartCoroutine call exactly.
+		// Stops the coroutines started by the strings "PlayCutScene2" and "PlayCutScene". The names
+		// must match the StartCoroutine calls exactly.
 		StopCoroutine( "PlayCutScene2" );
-		uicontroller.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+		StopCoroutine( "PlayCutScene" );
+		// A cutscene stopped between its fade in and fade out is already faded in.
+		if ( !uicontroller.FadePanel.GetComponent<EasyTween>().IsObjectOpened() )
+		{
+			uicontroller.FadePanel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+		}
 		yield return new WaitForSeconds( 3f );
-		Intro_CutScenes[0].SetActive( false );
+		Intro_CutScenes[currentCutScene].SetActive( false );
 		uicontroller.gm.player_Cam.GetComponent<AudioListener>().enabled = true;
 		this.gameObject.GetComponent<GameManager>().player_Cam.GetComponent<Camera>().enabled = true;
 		EndEvents();

@@ -498,14 +498,15 @@ public class EnemyAI_Alternate : MonoBehaviour
 
     #region Alert Partners & Player Detected
     /// <summary>
-    /// Only acts for PlayerDetected or Both. Each partner needs an EnemyAI_Alternate, and only
-    /// partners that are alive and have not yet detected the player are woken. A null entry in
-    /// partners throws.
+    /// Acts for PlayerDetected or Both, and for Killed once this NPC is dead. Each partner needs an
+    /// EnemyAI_Alternate, and only partners that are alive and have not yet detected the player
+    /// are woken. A null entry in partners throws.
     /// </summary>
     public void AlertPartners()
     {
         if (alertPartnersAfter == AlertPartnersAfter.Both || 
-            alertPartnersAfter == AlertPartnersAfter.PlayerDetected)
+            alertPartnersAfter == AlertPartnersAfter.PlayerDetected ||
+            (alertPartnersAfter == AlertPartnersAfter.Killed && isDead))
         {
             for (int i = 0; i < partners.Length; i++)
             {
@@ -751,12 +752,6 @@ public class EnemyAI_Alternate : MonoBehaviour
     // like Special Attack of the player, Gun, knife, rpg, ev_strike, etc.
     public void GetHit(int damage, bool showBlood = true)
     {
-        // Any hit on a levelFailIfKilled NPC starts LevelFailed, even one that does not kill.
-        if (levelFailIfKilled)
-        {
-            gameManager.StartCoroutine("LevelFailed", 1);
-        }
-
         if (animator)
         {
             animator.SetBool("StartAnim", false);
@@ -897,6 +892,11 @@ public class EnemyAI_Alternate : MonoBehaviour
             {
                 isDead = true;
                 gameObject.tag = "Untagged";
+                // Killing a levelFailIfKilled NPC starts LevelFailed.
+                if (levelFailIfKilled)
+                {
+                    gameManager.StartCoroutine("LevelFailed", 1);
+                }
                 if (incrementEnemiesKilled)
                 {
                     gameManager.EnemyKilled();

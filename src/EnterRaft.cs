@@ -37,7 +37,7 @@ public class EnterRaft : MonoBehaviour
     {
         // Only the enter button is cleared on leaving; the exit button keeps its raft for use
         // while afloat.
-        if (col.gameObject.CompareTag("Player"))
+        if (col.gameObject.CompareTag("Player")||col.gameObject.CompareTag("PlayerCar"))
         {
             uicontroller.EnterCarDoor_UI.SetActive(false);
             uicontroller.EnterCarDoor_UI.GetComponent<CarDoorButton>().currentCar = null;

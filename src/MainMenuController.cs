@@ -75,7 +75,7 @@ public class MainMenuController : MonoBehaviour
 	public void Rate()
 	{
 		gameObject.GetComponent<AudioSource>().PlayOneShot(Button_Sound);
-		Application.OpenURL("https://play.google.com/store/apps/dev?id=com.example.game");
+		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 	}
 	public void NinjaWarLord()
 	{

@@ -353,8 +353,9 @@ public class PlayerScript : MonoBehaviour
     }
     /// <summary>
     /// Aims at the nearest living enemy in enemiesInSight. Dead enemies found there are removed
-    /// from the list, and the current target is cleared. The scan works over a copy of the list
-    /// (ToArray), so RemoveAt inside the loop does not break the enumeration.
+    /// from the list, and the current target is cleared when it is one of them. The scan works
+    /// over a copy of the list (ToArray), so RemoveAt inside the loop does not break the
+    /// enumeration.
     /// </summary>
     public void CheckDistance()
     {//Check for the enemies if in the range of attack.
@@ -380,11 +381,13 @@ public class PlayerScript : MonoBehaviour
             }
             else
             {
-                // Removing a dead enemy also clears currentFireTarget, even when a living target
-                // was already chosen earlier in the same scan. A living enemy later in the list
-                // can still set it again.
+                // Removing a dead enemy clears currentFireTarget only when it was that enemy, so a
+                // living target already chosen in the same scan is kept.
                 enemiesInSight.RemoveAt(enemiesInSight.IndexOf(enemiesInVision));
-                currentFireTarget = null;
+                if (currentFireTarget == enemiesInVision)
+                {
+                    currentFireTarget = null;
+                }
             }
 
 
@@ -485,9 +488,8 @@ public class PlayerScript : MonoBehaviour
 
 
             // This compares the target's local Y angle with the player's, within ±90 degrees. It
-            // does not wrap at 360. For example, 350 against 10 counts as outside the window and
-            // goes to the counter attack.
-            if (saz.currentTarget.transform.localEulerAngles.y <= _transform.localEulerAngles.y + 90f && saz.currentTarget.transform.localEulerAngles.y >= _transform.localEulerAngles.y - 90f)
+            // wraps at 360. For example, 350 against 10 is 20 apart and goes to the knockout.
+            if (Mathf.Abs(Mathf.DeltaAngle(saz.currentTarget.transform.localEulerAngles.y, _transform.localEulerAngles.y)) <= 90f)
             {
 
                 KnockOutAttackStart();
@@ -689,6 +691,8 @@ public class PlayerScript : MonoBehaviour
                 {
                     vtdc.receiveLeftStickInput = false;
                     vtdc.SetMeleeAttack_Start(PlayerWeapons[CurrentEquippedWeapon].W_MeleeAttackID);
+                    // A chained attack replaces the pending end of the one before it.
+                    CancelInvoke("MeleeAttack_End");
                     Invoke("MeleeAttack_End", 2f);
                 }
             }

@@ -257,14 +257,16 @@ public class PlayerWeaponButtonManager : MonoBehaviour
         StartCoroutine(WS_OC_T(LerpTime));
     }
     /// <summary>
-    /// Same state machine as WS_OC_MR, applied to the throwable panel. Unlike that one, this path
-    /// never locks the toggle buttons, so a press during the slide can start a second coroutine.
+    /// Same state machine as WS_OC_MR, applied to the throwable panel, with the toggle buttons
+    /// locked while the panel slides.
     /// </summary>
     IEnumerator WS_OC_T(float LerpTime)
     {
         if (WS_T_isActive == false && WS_MR_isActive == false)
         {
             float ElapsedTime = 0.0f;
+            WS_MR_OC_Button.interactable = false;
+            WS_T_OC_Button.interactable = false;
 
             while (ElapsedTime < LerpTime)
             {
@@ -284,6 +286,9 @@ public class PlayerWeaponButtonManager : MonoBehaviour
                 yield return null;
             }
 
+            WS_MR_OC_Button.interactable = true;
+            WS_T_OC_Button.interactable = true;
+
             // Final open layout. The close branch below lerps back from exactly these values.
             WS_Throwable.offsetMin = new Vector2(-350, 0);
             WS_Throwable.offsetMax = new Vector2(-350, 0);
@@ -298,6 +303,8 @@ public class PlayerWeaponButtonManager : MonoBehaviour
         else if (WS_T_isActive == true && WS_MR_isActive == false)
         {
             float ElapsedTime = 0.0f;
+            WS_MR_OC_Button.interactable = false;
+            WS_T_OC_Button.interactable = false;
 
             while (ElapsedTime < LerpTime)
             {
@@ -314,6 +321,9 @@ public class PlayerWeaponButtonManager : MonoBehaviour
                 ElapsedTime += Time.deltaTime;
                 yield return null;
             }
+
+            WS_MR_OC_Button.interactable = true;
+            WS_T_OC_Button.interactable = true;
 
             WS_Throwable.offsetMin = new Vector2(0, 0);
             WS_Throwable.offsetMax = new Vector2(0, -50);

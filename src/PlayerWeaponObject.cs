@@ -298,7 +298,7 @@ public class PlayerWeaponObject : MonoBehaviour {
         //Checks if the total ammo is more than 0 and if the current ammo is less than the limit.
         if(RW_TotalAmmo > 0 && RW_CurrentAmmo < RW_AmmoSlotsLimit) {
             //Checks if the total ammo has enough amount of ammo to fill the slots.
-            if(RW_TotalAmmo >= RW_AmmoSlotsLimit) {
+            if(RW_TotalAmmo >= RW_AmmoSlotsLimit - RW_CurrentAmmo) {
                 //If it does, then we store the rest of the current ammo temporarily.
                 int B = RW_CurrentAmmo;
                 RW_CurrentAmmo = RW_AmmoSlotsLimit;
@@ -306,8 +306,8 @@ public class PlayerWeaponObject : MonoBehaviour {
                 RW_TotalAmmo -= Mathf.Abs(B - RW_AmmoSlotsLimit);
                 UpdateTotalAmmoCount(); //Updates the Total Ammo Count.
             } else {
-                //If it doesn't, then we set the total ammo to the current ammo.
-                RW_CurrentAmmo = RW_TotalAmmo;
+                //If it doesn't, then we add the total ammo to the current ammo.
+                RW_CurrentAmmo += RW_TotalAmmo;
                 //We make the total ammo to zero since we already used it to fill the slots.
                 RW_TotalAmmo = 0;
                 UpdateTotalAmmoCount(); //Updates the Total Ammo Count.

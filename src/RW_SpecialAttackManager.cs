@@ -47,7 +47,7 @@ public class RW_SpecialAttackManager : MonoBehaviour {
             if(isUsing) {
                 // This loop runs to completion within one frame, so the scale jumps; the
                 // assignment after it sets the final size.
-                for(float i = 0; i < 1 && isUsing; i += Time.deltaTime) {
+                for(float i = 0; i < 1 && isUsing; i += Time.unscaledDeltaTime) {
                     SpecialFx_Holder.localScale = Vector3.Lerp(Vector3.zero, TempSFxHolder_Scale, i / 1);
                 }
                 SpecialFx_Holder.localScale = TempSFxHolder_Scale;
@@ -60,7 +60,7 @@ public class RW_SpecialAttackManager : MonoBehaviour {
                 //Play the audio.
                 LoopedAudioSource.Play();
             } else {
-                for(float i = 0; i < 1 && !isUsing; i += Time.deltaTime) {
+                for(float i = 0; i < 1 && !isUsing; i += Time.unscaledDeltaTime) {
                     SpecialFx_Holder.localScale = Vector3.Lerp(TempSFxHolder_Scale, Vector3.zero, i / 1);
                 }
                 SpecialFx_Holder.localScale = Vector3.zero;
@@ -83,7 +83,7 @@ public class RW_SpecialAttackManager : MonoBehaviour {
         } else if(PWO.RW_SA_Type == PlayerWeaponObject.RW_SpecialAttack_Type.EnemyExplosion) {
             //We check if we are using the weapon or not.
             if(isUsing) {
-                for(float i = 0; i < 1 && isUsing; i += Time.deltaTime) {
+                for(float i = 0; i < 1 && isUsing; i += Time.unscaledDeltaTime) {
                     SpecialFx_Holder.localScale = Vector3.Lerp(Vector3.zero, TempSFxHolder_Scale, i / 1);
                 }
                 SpecialFx_Holder.localScale = TempSFxHolder_Scale;
@@ -96,7 +96,7 @@ public class RW_SpecialAttackManager : MonoBehaviour {
                 //Play the audio.
                 LoopedAudioSource.Play();
             } else {
-                for(float i = 0; i < 1 && !isUsing; i += Time.deltaTime) {
+                for(float i = 0; i < 1 && !isUsing; i += Time.unscaledDeltaTime) {
                     SpecialFx_Holder.localScale = Vector3.Lerp(TempSFxHolder_Scale, Vector3.zero, i / 1);
                 }
                 SpecialFx_Holder.localScale = Vector3.zero;

@@ -150,9 +150,9 @@ public class SC_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Prefs are reread on every call. When LevelsUnlocked is exactly 2, the panel shows and the
-    /// counter is left alone. Otherwise the counter goes 0→1→2→3 over three calls, and the fourth
-    /// call shows the panel and resets it to 0.
+    /// Prefs are reread on every call. The first time LevelsUnlocked is exactly 2, the panel shows
+    /// and the counter is left alone. Otherwise the counter goes 0→1→2→3 over three calls, and the
+    /// fourth call shows the panel and resets it to 0.
     /// </summary>
     public void RateUsPanelEvent()
     {
@@ -162,8 +162,9 @@ public class SC_Manager : MonoBehaviour
 
         if (ShowRateUs)
         {
-            if (LevelsUnlocked == 2) //App should display panel the first time player advanced the level
+            if (LevelsUnlocked == 2 && !PlayerPrefsX.GetBool("isRateUsShownOnce", false)) //App should display panel the first time player advanced the level
             {
+                PlayerPrefsX.SetBool("isRateUsShownOnce", true);
                 RPU_Root.SetActive(true);
                 RPU_Panel.GetComponent<EasyTween>().OpenCloseObjectAnimation();
             }

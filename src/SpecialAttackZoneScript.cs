@@ -61,9 +61,10 @@ public class SpecialAttackZoneScript : MonoBehaviour
             Special_button.interactable = false;
         }
 
-        if (col.gameObject.name.Contains("D_"))
+        if (col.gameObject == currentTarget_Dynamic)
             {
-            // During a dynamic action, leaving keeps the pickup offered.
+            // Only the offered "D_" object leaving clears it. During a dynamic action, leaving
+            // keeps the pickup offered.
             if (interactionType == InteractionType.allowPick && !Player_parent.GetComponent<PlayerScript>().inDynamicAction)
             {
                 Action_button.gameObject.SetActive(false);

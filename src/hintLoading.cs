@@ -21,6 +21,10 @@ public class hintLoading : MonoBehaviour {
         
         if (isLinear) {
             hintsIndex++;
+            // Past the last hint, the next one shown is hint 0.
+            if (hintsIndex >= hints.Length) {
+                hintsIndex = 0;
+            }
         } else {
             hintsIndex = Random.Range(0, hints.Length);
         }
@@ -35,7 +39,7 @@ public class hintLoading : MonoBehaviour {
         if (hintsIndex < hints.Length) {
             hint_text.GetComponent<Text>().text = hints[hintsIndex];
         } else {
-            // Past the end, the index is set to -1 so the next linear increment shows hint 0.
+            // With no hints, the index is set to -1 and nothing is shown.
             hintsIndex = -1;            
         }
         StartCoroutine("ShowHints");

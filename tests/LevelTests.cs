@@ -60,7 +60,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void SkippingTheAnimatedCutsceneEndsIt()
+    public void SkippingTheCutscenesEndsThem()
     {
         Play.Start(3);
         Play.Run(5.2f);
@@ -70,6 +70,13 @@ public class LevelTests
         Play.Run(4.2f);
         Assert.False(Play.Shown("CutScene0") || Play.Shown("CutSceneUI"));
         Assert.True(Play.Get<AudioListener>("PlayerCamera").enabled);
+        Assert.True(Play.Shown("TutorialPanel"));
+
+        Play.Start(2);
+        Play.Run(11.2f);
+        Play.Press("SkipCutscene");
+        Play.Run(10);
+        Assert.False(Play.Shown("CutScene0") || Play.Shown("CutScene1") || Play.Shown("CutSceneUI") || Play.Shown("FadePanel"));
         Assert.True(Play.Shown("TutorialPanel"));
     }
 
@@ -137,10 +144,13 @@ public class LevelTests
     }
 
     [Fact]
-    public void HittingTheProtectedNpcFailsTheLevel()
+    public void KillingTheProtectedNpcFailsTheLevel()
     {
         Play.Level();
         Play.Enemy("Civilian").GetHit(10);
+        Play.Run(1.1f);
+        Assert.False(Play.Shown("LevelFailedPanel"));
+        Play.Enemy("Civilian").GetHit(90);
         Play.Run(1.1f);
         Assert.True(Play.Shown("LevelFailedPanel"));
         Play.Press("MainMenu");

@@ -93,7 +93,7 @@ public class MenuTests
         Play.Press("Rate");
         Play.Press("PrivacyPolicy");
         Assert.True(Play.Logged("Open URL: https://play.google.com/store/apps/dev?id=0000000000000000000"));
-        Assert.True(Play.Logged("Open URL: https://play.google.com/store/apps/dev?id=com.example.game"));
+        Assert.True(Play.Logged("Open URL: https://play.google.com/store/apps/details?id=com.example.game"));
         Assert.True(Play.Logged("Open URL: http://studio.example/privacy.html"));
     }
 

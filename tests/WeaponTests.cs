@@ -48,6 +48,12 @@ public class WeaponTests
         Play.PS.PlayerWeapons[Pistol].SetWeaponAvailability(false);
         Play.Run(0.8f);
         Assert.False(Play.PS.PlayerWeapons[Pistol].W_MRT_InventoryButton.gameObject.activeSelf);
+        Play.Press("OpenThrowable");
+        Assert.False(Play.Get<Button>("OpenMeleeRanged").interactable);
+        Play.Run(0.3f);
+        Play.Press("OpenMeleeRanged");
+        Play.Run(1);
+        Assert.Equal(new Vector2(-350, 0), Play.GM.uicontroller.PWBM.WS_MeleeRanged.offsetMin);
     }
 
     [Fact]
@@ -97,6 +103,11 @@ public class WeaponTests
         Play.Run(1.1f);
         Assert.Equal(3, pistol.RW_CurrentAmmo);
         Assert.Equal(0, PlayerPrefs.GetInt("TotalAmmo_Pistol"));
+        pistol.AmmoIncrement(Pistol, 2);
+        Play.GM.W_ReloadWeapon();
+        Play.Run(1.1f);
+        Assert.Equal(5, pistol.RW_CurrentAmmo);
+        Assert.Equal(0, pistol.RW_TotalAmmo);
     }
 
     [Fact]
@@ -121,6 +132,9 @@ public class WeaponTests
         Play.Run(5.5f);
         Assert.Equal(10, vacuum.RW_CurrentAmmo);
         Assert.Equal(10, Loaded("RW_AmmoSlots"));
+        Play.Press("RW_Use");
+        Play.Press("Pause");
+        Assert.True(System.Threading.Tasks.Task.Run(() => Play.GM.W_UseRangedWeapon(false)).Wait(5000), "released while paused");
     }
 
     [Fact]
@@ -253,13 +267,13 @@ public class WeaponTests
     }
 
     [Fact]
-    public void SpecialAttackAngleWindowDoesNotWrapAround()
+    public void SpecialAttackAngleWindowWrapsAround()
     {
         Play.Level();
-        Play.Obj("Enemy_Gunner").transform.rotation = Quaternion.Euler(0, 350, 0);
         Vector3 gunner = Play.Obj("Enemy_Gunner").transform.position;
         Face(gunner - Quaternion.Euler(0, 10, 0) * Vector3.forward * 0.8f);
+        Play.Obj("Enemy_Gunner").transform.rotation = Quaternion.Euler(0, 350, 0);
         Play.Press("HH_SpecialAttack");
-        Assert.True(Play.Get<Animator>("Enemy_Gunner").GetCurrentAnimatorStateInfo(0).IsName("GetCounterKnockOutAnim1"));
+        Assert.True(Play.Get<Animator>("Enemy_Gunner").GetCurrentAnimatorStateInfo(0).IsName("GetKnockOutAnim1"));
     }
 }

@@ -10,7 +10,10 @@ public class WorldTests
     public void CrateIsPickedUpCarriedAndDropped()
     {
         Play.Level();
+        Object.Instantiate(Play.Obj("D_Crate"), new Vector3(30, 0, -20), Quaternion.identity);
         Play.MoveTo("Player", "D_Crate");
+        Play.MoveTo("D_Crate(Clone)", "D_Crate");
+        Play.MoveTo("D_Crate(Clone)", new Vector3(30, 0, -20));
         Assert.True(Play.Shown("ActionButton"));
         Play.Press("ActionButton");
         Assert.Equal(Play.Obj("Player").transform, Play.Obj("D_Crate").transform.parent);
@@ -59,6 +62,11 @@ public class WorldTests
         Play.Run(0.1f);
         Assert.True(Play.Player.currentHealth <= health - 10);
         Assert.False(brawler.hitting);
+
+        Play.Level();
+        Play.Enemy("Enemy_Brawler").alertPartnersAfter = EnemyAI_Alternate.AlertPartnersAfter.Killed;
+        Play.Send("Enemy_Brawler", "CallGetHitFromAnimator");
+        Assert.True(Play.Enemy("Enemy_Swordsman").playerDetected && Play.Enemy("Enemy_Gunner").playerDetected);
     }
 
     [Fact]
@@ -193,6 +201,10 @@ public class WorldTests
     public void RaftIsBoardedAndLeftWithTheDoorButtons()
     {
         Play.Level();
+        Play.MoveTo("Car", "RaftDock");
+        Assert.True(Play.Shown("EnterCar"));
+        Play.MoveTo("Car", "PlayerVehicles");
+        Assert.False(Play.Shown("EnterCar"));
         Play.MoveTo("Player", "RaftDock");
         Play.Press("EnterCar");
         Play.Run(0.8f);

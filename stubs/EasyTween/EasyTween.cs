@@ -23,6 +23,12 @@ public class EasyTween : MonoBehaviour
         }
     }
 
+    // Shown and not closing.
+    public bool IsObjectOpened()
+    {
+        return Panel().activeSelf && closeAt < 0f;
+    }
+
     public void SetAnimatioDuration(float duration)
     {
         animationDuration = duration;

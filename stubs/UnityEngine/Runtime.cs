@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime => EngineHost.FrameTime * timeScale;
+        public static float unscaledDeltaTime => EngineHost.FrameTime;
         public static float time => (float)EngineHost.time;
         public static float unscaledTime => (float)EngineHost.realTime;
     }
