@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class CaptureScreen : MonoBehaviour {
 
-    int num;
+    int screenshotNumber;
 
     void Start()
     {
-        num = PlayerPrefs.GetInt("Screenshot", 1);
+        screenshotNumber = PlayerPrefs.GetInt("Screenshot", 1);
     }
 
     // Update is called once per frame
@@ -15,8 +15,8 @@ public class CaptureScreen : MonoBehaviour {
         {
             // Captured at 4x resolution. The counter is stored so file names keep rising across
             // sessions.
-            Application.CaptureScreenshot("Screenshot" + num++ + ".png", 4);
-            PlayerPrefs.SetInt("Screenshot", num);
+            Application.CaptureScreenshot("Screenshot" + screenshotNumber++ + ".png", 4);
+            PlayerPrefs.SetInt("Screenshot", screenshotNumber);
         }
 	}
 }

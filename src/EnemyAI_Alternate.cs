@@ -179,7 +179,7 @@ public class EnemyAI_Alternate : MonoBehaviour
     public float DisableTime = 5f;
     public AlertPartnersAfter alertPartnersAfter = AlertPartnersAfter.None;
 
-    SpriteRenderer[] s;
+    SpriteRenderer[] spriteRenderers;
     Transform _transform;
     Rigidbody cacheRigibody;
     AICharacterControl aicc;
@@ -993,14 +993,14 @@ public class EnemyAI_Alternate : MonoBehaviour
             }
 
             // Disable the Enemy Icon/Sprite on the minimap
-            s = gameObject.GetComponentsInChildren<SpriteRenderer>();
+            spriteRenderers = gameObject.GetComponentsInChildren<SpriteRenderer>();
 
             // Minimap icons are found by the exact object name "radarSprite".
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < spriteRenderers.Length; i++)
             {
-                if (s[i].transform.name == "radarSprite")
+                if (spriteRenderers[i].transform.name == "radarSprite")
                 {
-                    s[i].transform.gameObject.SetActive(false);
+                    spriteRenderers[i].transform.gameObject.SetActive(false);
                 }
             }
 

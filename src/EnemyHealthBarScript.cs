@@ -9,7 +9,7 @@ public class EnemyHealthBarScript : MonoBehaviour
     public Transform myTransform;
     public HealthManager hm;
 
-    public Vector3 guu;
+    public Vector3 healthBarScale;
     void Start()
     {
         myTransform = GetComponent<Transform>();
@@ -30,9 +30,9 @@ public class EnemyHealthBarScript : MonoBehaviour
         {
             health = hm.health;
 
-            guu = new Vector3((float)health / (float)maxHealth, 1f, 1f);
+            healthBarScale = new Vector3((float)health / (float)maxHealth, 1f, 1f);
             
-            myTransform.localScale = guu;
+            myTransform.localScale = healthBarScale;
             myTransform.LookAt(mainCam.transform);
         }
         else

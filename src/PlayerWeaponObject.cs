@@ -300,10 +300,10 @@ public class PlayerWeaponObject : MonoBehaviour {
             //Checks if the total ammo has enough amount of ammo to fill the slots.
             if(RW_TotalAmmo >= RW_AmmoSlotsLimit - RW_CurrentAmmo) {
                 //If it does, then we store the rest of the current ammo temporarily.
-                int B = RW_CurrentAmmo;
+                int LoadedAmmo = RW_CurrentAmmo;
                 RW_CurrentAmmo = RW_AmmoSlotsLimit;
                 //We substract the Total Ammo with the current ammo.
-                RW_TotalAmmo -= Mathf.Abs(B - RW_AmmoSlotsLimit);
+                RW_TotalAmmo -= Mathf.Abs(LoadedAmmo - RW_AmmoSlotsLimit);
                 UpdateTotalAmmoCount(); //Updates the Total Ammo Count.
             } else {
                 //If it doesn't, then we add the total ammo to the current ammo.

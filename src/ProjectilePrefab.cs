@@ -24,16 +24,16 @@ public class ProjectilePrefab : MonoBehaviour {
         //We check first if the projectile hits an Enemy.
         if(col.CompareTag("Enemy") && col.GetComponent<EnemyAI_Alternate>()) {
             //Get the Enemy Script.
-            EnemyAI_Alternate ENEMYAI = col.GetComponent<EnemyAI_Alternate>();
+            EnemyAI_Alternate EnemyAI = col.GetComponent<EnemyAI_Alternate>();
             //We access all variable needed to get some data.
-            GameManager GM = ENEMYAI.gameManager;
+            GameManager GM = EnemyAI.gameManager;
             PlayerScript PS = GM.player.GetComponent<PlayerScript>();
             // Damage comes from the weapon the player has equipped now, not the one that fired, so
             // switching weapons mid-flight changes the damage.
             int _AmountToRemove = PS.PlayerWeapons[PS.CurrentEquippedWeapon].W_DamageAmount;
             bool _ShowBlood = PS.PlayerWeapons[PS.CurrentEquippedWeapon].W_ShowBlood;
             //We apply the Get Hit Function and pass the variables we accessed earlier.
-            ENEMYAI.GetHit(_AmountToRemove, _ShowBlood);
+            EnemyAI.GetHit(_AmountToRemove, _ShowBlood);
             //We destroy the projectile.
             Destroy(gameObject);
         }

@@ -63,8 +63,8 @@ public class ResourceCollectionItem : MonoBehaviour {
             Rigidbody rig = gameObject.AddComponent<Rigidbody>();
 
             // Get cannon - Player diff and feed into the force direction
-            Vector3 ob = transform.position - GM.player.transform.position;
-                Vector3 forceDirection = new Vector3(ob.x, transform.forward.y, ob.z);
+            Vector3 playerToItem = transform.position - GM.player.transform.position;
+                Vector3 forceDirection = new Vector3(playerToItem.x, transform.forward.y, playerToItem.z);
 
             // Apply force on the item creating a cannon effect
             rig.drag = 1.5f; 
