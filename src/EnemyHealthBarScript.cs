@@ -30,7 +30,7 @@ public class EnemyHealthBarScript : MonoBehaviour
         {
             health = hm.health;
 
-            healthBarScale = new Vector3((float)health / (float)maxHealth, 1f, 1f);
+            healthBarScale = new Vector3((float)health / maxHealth, 1f, 1f);
             
             myTransform.localScale = healthBarScale;
             myTransform.LookAt(mainCam.transform);

@@ -140,7 +140,6 @@ public class GameManager : MonoBehaviour
 			if ( currentItem.Item_Type == vHealthItem.ItemType.Health )
 			{
 				Invector.vCharacter vc = player.GetComponent<Invector.vCharacter>();
-				float nHealth = vc.currentHealth + currentItem.value;
 				// Health is only bought when below max. The added value is not clamped, so 90 + 25
 				// with a max of 100 gives 115.
 				if ( vc.currentHealth < vc.maxHealth )

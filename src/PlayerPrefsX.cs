@@ -17,7 +17,7 @@ public class PlayerPrefsX : MonoBehaviour
     public static bool GetBool(string name)
     {
         // A missing key or any stored value other than 1 reads as false.
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
     /// <summary>

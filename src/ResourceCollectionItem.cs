@@ -53,7 +53,7 @@ public class ResourceCollectionItem : MonoBehaviour {
 		
 		if(HitParticle)
 		{
-			ParticleSystem HitEffectInstance = Instantiate(HitParticle, WeaponTransform.position, WeaponTransform.rotation) as ParticleSystem;       			
+			Instantiate(HitParticle, WeaponTransform.position, WeaponTransform.rotation);
     	}
 
     	if(ResourceHealth<=0)
@@ -83,7 +83,7 @@ public class ResourceCollectionItem : MonoBehaviour {
             
             if(FinalHitParticle)
 			{
-				ParticleSystem HitEffectInstance = Instantiate(FinalHitParticle, WeaponTransform.position, WeaponTransform.rotation) as ParticleSystem;
+				Instantiate(FinalHitParticle, WeaponTransform.position, WeaponTransform.rotation);
     		}
 
 			StartCoroutine("DisableObject");

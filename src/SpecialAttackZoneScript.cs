@@ -62,7 +62,7 @@ public class SpecialAttackZoneScript : MonoBehaviour
         }
 
         if (col.gameObject == currentTarget_Dynamic)
-            {
+        {
             // Only the offered "D_" object leaving clears it. During a dynamic action, leaving
             // keeps the pickup offered.
             if (interactionType == InteractionType.allowPick && !Player_parent.GetComponent<PlayerScript>().inDynamicAction)
